@@ -9,7 +9,7 @@ namespace NationalInstruments.X3.LauncherCore
     /// </summary>
     public class LauncherCrashManager
     {
-        public static readonly String CrashReportFile = Path.Combine(X3PreferencesHelper.UserFolder, "CrashReports.txt");
+        internal static readonly String CrashReportFile = Path.Combine(X3PreferencesHelper.UserFolder, "CrashReports.txt");
 
         public void ReportCrash(String report)
         {
