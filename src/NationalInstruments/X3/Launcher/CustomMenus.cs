@@ -45,6 +45,12 @@ namespace NationalInstruments.X3.Launcher
 
             foreach (var item in menus)
             {
+                if (item.IsMacOnly)
+                {
+                    // skip this item
+                    continue;
+                }
+
                 MenuItem menuItem = new MenuItem();
                 LoadMenusHelper(menuItem, item);
                 _mainMenu.Items.Add(menuItem);
@@ -70,13 +76,16 @@ namespace NationalInstruments.X3.Launcher
                     MenuCommand menuCommand = menuItem.Command as MenuCommand;
 
                     // Null means leave unchanged; only the flags actually supplied in an update
-                    // are applied. Enabled and hidden go to the command, which feeds CanExecute,
-                    // while checked goes straight to the MenuItem.
+                    // are applied. Enabled and hidden go to the command, which feeds CanExecute;
+                    // hidden also collapses the MenuItem, and checked goes straight to it.
                     if (menuUpdate.IsEnabled != null)
                         menuCommand.SetEnabled((bool)menuUpdate.IsEnabled);
 
                     if (menuUpdate.IsHidden != null)
+                    {
                         menuCommand.SetHidden((bool)menuUpdate.IsHidden);
+                        menuItem.Visibility = (bool)menuUpdate.IsHidden ? Visibility.Collapsed : Visibility.Visible;
+                    }
 
                     if (menuUpdate.IsChecked != null)
                         menuItem.IsChecked = (bool)menuUpdate.IsChecked;
@@ -321,17 +330,25 @@ namespace NationalInstruments.X3.Launcher
             }
 
             // KeyGesture's constructor throws for some combinations, such as a letter with no
-            // modifier, and that exception reaches LoadMenusHelper uncaught.
-            KeyGesture gesture = new KeyGesture(key, modifiers);
+            // modifier; such a shortcut is logged and dropped, and null is returned.
+            KeyGesture gesture = null;
+            try
+            {
+                gesture = new KeyGesture(key, modifiers);
+            }
+            catch (NotSupportedException ex)
+            {
+                X3Log.DebugLog.ReportError(ex, "exception trying to make a shortcut of " + modifiers + " and " + key);
+            }
+
             return gesture;
         }
 
         [SuppressMessage("Microsoft.Design", "CA1031:DoNotCatchGeneralExceptionTypes", Justification = "Go away")]
         private void LoadMenusHelper(MenuItem menuItem, X3MenuItem parentItem)
         {
-            // Mac-only entries produce no command, binding or map entry. At top level the empty
-            // MenuItem passed in is still added to the bar by LoadMenus; nested entries are also
-            // skipped by the caller.
+            // Mac-only entries produce no command, binding or map entry; both callers also skip
+            // them, so no empty MenuItem is added.
             if (parentItem.IsMacOnly)
             {
                 return;
@@ -339,11 +356,11 @@ namespace NationalInstruments.X3.Launcher
 
             MenuCommand menuCommand;
             // A shortcut is bound on both the browser and the main window so the gesture fires
-            // whichever of them has keyboard focus. Items without a shortcut are bound only on the
-            // menu, so they run only when chosen from it.
-            if (parentItem.WindowsShortcut != null)
+            // whichever of them has keyboard focus. Items without a shortcut, or with one WPF does
+            // not allow, are bound only on the menu, so they run only when chosen from it.
+            KeyGesture gesture = parentItem.WindowsShortcut != null ? GetKeyGesture(parentItem.WindowsShortcut) : null;
+            if (gesture != null)
             {
-                KeyGesture gesture = GetKeyGesture(parentItem.WindowsShortcut);
                 menuCommand = MenuCommand.CreateCommand(parentItem, gesture);
                 _browser.CommandBindings.Add(new CommandBinding(menuCommand, menuCommand.ExecuteHandler, menuCommand.CanExecuteHandler));
                 _browser.InputBindings.Add(new InputBinding(menuCommand, gesture));
