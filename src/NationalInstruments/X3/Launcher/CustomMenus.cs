@@ -373,7 +373,7 @@ namespace NationalInstruments.X3.Launcher
                 menuCommand = MenuCommand.CreateCommand(parentItem);
             }
 
-            menuCommand.OnExecute += new EventHandler<MenuItemClickedEventArgs>(MenuItem_Executed);
+            menuCommand.OnExecute += MenuItem_Executed;
             // The menu-level binding is what lets a click on the item route to this command's
             // handlers, shortcut or not.
             _mainMenu.CommandBindings.Add(new CommandBinding(menuCommand, menuCommand.ExecuteHandler, menuCommand.CanExecuteHandler));
