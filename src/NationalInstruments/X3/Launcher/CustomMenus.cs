@@ -476,16 +476,14 @@ namespace NationalInstruments.X3.Launcher
 
         public static MenuCommand CreateCommand(X3MenuItem menuItem)
         {
-            MenuCommand menuCommand = new MenuCommand(menuItem.Tag, menuItem.IsEnabled, menuItem.IsHidden);
-            return menuCommand;
+            return new MenuCommand(menuItem.Tag, menuItem.IsEnabled, menuItem.IsHidden);
         }
 
         public static MenuCommand CreateCommand(X3MenuItem menuItem, InputGesture gesture)
         {
             InputGestureCollection coll = new InputGestureCollection();
             coll.Add(gesture);
-            MenuCommand menuCommand = new MenuCommand(menuItem.Tag, menuItem.IsEnabled, menuItem.IsHidden, coll);
-            return menuCommand;
+            return new MenuCommand(menuItem.Tag, menuItem.IsEnabled, menuItem.IsHidden, coll);
         }
 
         public void SetEnabled(bool isEnabled)
@@ -512,8 +510,7 @@ namespace NationalInstruments.X3.Launcher
             {
                 // Event arguments are built only when someone is listening, and carry only the tag
                 // so the receiver identifies the item without a reference to WPF objects.
-                MenuItemClickedEventArgs eventArgs = new MenuItemClickedEventArgs(_tag);
-                OnExecute(this, eventArgs);
+                OnExecute(this, new MenuItemClickedEventArgs(_tag));
             }
         }
     }
